@@ -9,9 +9,14 @@ public class GameManager
 	private static GameManager instance;
 	private GameManager()
 	{
-		
-		
-		
+		// The store sells AppConstants.productList; buying or restoring the ad-removal product
+		// removes ads.
+		foreach(string productId in AppConstants.productList)
+			Soomla.SoomlaCore.goods.Add(new Soomla.VirtualGood(productId));
+		Soomla.Store.StoreEvents.OnItemPurchased += delegate(string itemId) {
+			if(itemId == AppConstants.REMOVE_ADS)
+				remove_ads();
+		};
 	}
 	public static GameManager Instance {
 		get {

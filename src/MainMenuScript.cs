@@ -15,6 +15,7 @@ public class MainMenuScript : MonoBehaviour
 		
 		ExitDialog = GameObject.Find("ExitDialog");
 		RateUs =  GameObject.Find("RateUs");
+		ModeSelect = GameObject.Find("ModeSelect");
 		
 		isMainMenuEnable = true;
 		ExitDialog.SetActive(false);
