@@ -6,6 +6,7 @@ public class LevelEnabler : MonoBehaviour
       /// </summary>
       void Start()
     {
+        GameManager.Instance.isGameStart = true;
         // Levels outside 1 to 10 match no branch, so LevelThreshold keeps its earlier value.
         if (GameManager.Instance.currentLevel == 1)
         {

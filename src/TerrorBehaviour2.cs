@@ -432,7 +432,8 @@ public class TerrorBehaviour2 : MonoBehaviour
 		
 		else if(animName == "ShootStand" || animName == "ShootPos" || animName == "ShootForward" )
 		{
-			if(Random.Range(1,2) == 1)
+			// Random.Range(1, 3) returns 1 or 2, so each hit reaction is chosen half the time.
+			if(Random.Range(1,3) == 1)
 				animation.CrossFade("HittedShootPos");
 			else
 				animation.CrossFade("HittedStand");

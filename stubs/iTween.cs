@@ -75,7 +75,7 @@ public class iTween : MonoBehaviour
 		{
 			to = from;
 			from = value;
-			elapsed = 0;
+			elapsed -= duration;
 		}
 		else
 			enabled = false;

@@ -45,6 +45,21 @@ static class Play
 		return Find(name).GetComponent<T>();
 	}
 
+	/// <summary>Opens that level's scene.</summary>
+	public static string Level(int level, params string[] commands)
+	{
+		GameManager.Instance.currentLevel = level;
+		return Do("load " + (level + 1)) + Do(commands);
+	}
+
+	/// <summary>Runs frames until the condition holds, for at most that many seconds.</summary>
+	public static bool Until(Func<bool> condition, double seconds)
+	{
+		for (int n = (int)(seconds / Engine.step); n > 0 && !condition(); n--)
+			Engine.Frame();
+		return condition();
+	}
+
 	/// <summary>The clip that an object's Animation plays.</summary>
 	public static string Clip(string name)
 	{
