@@ -60,7 +60,8 @@ public static class Scenes
 		blood.SetActive(false);
 		GameObject bullet = new GameObject("Bullet");
 		bullet.SetActive(false);
-		foreach (dynamic enemy in new MonoBehaviour[] { Enemy<TerrorBehaviour1>("Enemy1", new Vector3(-5, 0, 20)), Enemy<TerrorBehaviour2>("Enemy2", new Vector3(5, 0, 20)) })
+		TerrorBehaviour1 walker = Enemy<TerrorBehaviour1>("Enemy1", new Vector3(-5, 0, 20));
+		foreach (dynamic enemy in new MonoBehaviour[] { walker, Enemy<TerrorBehaviour2>("Enemy2", new Vector3(5, 0, 20)) })
 		{
 			enemy.enemyLevel = level;
 			enemy.target = player.transform;
@@ -70,7 +71,6 @@ public static class Scenes
 			enemy.slider = health;
 			enemy.blood = blood;
 		}
-		TerrorBehaviour1 walker = GameObject.Find("Enemy1").GetComponent<TerrorBehaviour1>();
 		walker.attackwaypoints1 = Route(1, new Vector3(-11, 0, 15), new Vector3(-11, 0, 8));
 		walker.attackwaypoints2 = Route(2, new Vector3(1, 0, 15), new Vector3(1, 0, 8));
 		walker.attackwaypoints3 = Route(3, new Vector3(-5, 0, 13), new Vector3(-5, 0, 6));
