@@ -119,14 +119,16 @@ public class TerrorBehaviour1 : MonoBehaviour { //NPC뿐만 아니라 적군인 
 	
 	public void SetPauseAnimation(float pauseTime) 
 	{
+		// moveSpeed is saved before zeroing so Update can restore it when the pause expires; a
+		// pause that is still running keeps the speed it saved.
+		if(!pauseFlag)
+			tmpMoveSpeed = moveSpeed;
 		pauseT = pauseTime;
 		pauseFlag = true;
 		
 		setPauseTime = Time.time;
 		animation.enabled= false;
 
-		// moveSpeed is saved before zeroing so Update can restore it when the pause expires.
-		tmpMoveSpeed = moveSpeed;
 		moveSpeed = 0;
 	}
 	
@@ -221,10 +223,10 @@ public class TerrorBehaviour1 : MonoBehaviour { //NPC뿐만 아니라 적군인 
 		if(Physics.Raycast(shotPos.position, (tmpPos - shotPos.position).normalized, out hit, shotRange) && GameManager.Instance.isAttackPos){
 			if(hit.collider.name == "Player"){
 				Debug.Log("Player Hitted !");
+				// 5씩 까이는게 맘에 안들면 - 값 변경해주시면 됩니다
+				GameManager.Instance.PlayerHealth -= 5;
+				StartCoroutine(showBlood());
 			}
-			// 5씩 까이는게 맘에 안들면 - 값 변경해주시면 됩니다
-			GameManager.Instance.PlayerHealth -= 5;
-			StartCoroutine(showBlood());
 		}
 		// Next shot is allowed after a random 0.5 to 2.5 seconds with the default shotDelay.
 		yield return new WaitForSeconds(Random.Range(shotDelay, shotDelay + 2.0f));
@@ -378,6 +380,9 @@ public class TerrorBehaviour1 : MonoBehaviour { //NPC뿐만 아니라 적군인 
 	
 	public void DeadAction()
 	{
+		// Stops attacking, shooting and hit coroutines so they cannot restart animations during
+		// the death clip; stopped here, before DeathAction starts, so DeathAction itself runs on.
+		StopAllCoroutines();
 		StartCoroutine(DeathAction());
 	}
 	
@@ -405,9 +410,6 @@ public class TerrorBehaviour1 : MonoBehaviour { //NPC뿐만 아니라 적군인 
 		}
 		
 		yield return new WaitForSeconds(0.5f);
-		// Stops attacking, shooting and hit coroutines so they cannot restart animations during
-		// the death clip.
-		StopAllCoroutines();
 
 		if(animName == "SitdownLookAround" || animName == "Fishing" || animName == "IdleFishing" || animName == "IdleSitdownOnce" || animName == "Standup" || animName == "StandupSlowly") {
 			animation.CrossFade("SlowmotionDieSitting");

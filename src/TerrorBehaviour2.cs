@@ -128,11 +128,13 @@ public class TerrorBehaviour2 : MonoBehaviour
 	
 	public void SetPauseAnimation(float pauseTime)
 	{     
+		// A pause that is still running keeps the speed it saved.
+		if(!pauseFlag)
+			tmpMoveSpeed = moveSpeed;
 	 	pauseT = pauseTime;
        	pauseFlag = true;
        	setPauseTime = Time.time;
 		animation.enabled = false;
-		tmpMoveSpeed = moveSpeed;
 		moveSpeed = 0;
         }
 
@@ -213,19 +215,17 @@ public class TerrorBehaviour2 : MonoBehaviour
 
 		if (Physics.Raycast (shotPos.position, (tmpPos - shotPos.position).normalized, out hit, shotRange) )
 		{
-			// While isAttackPos is set, any hit within shotRange takes 5 health, whatever collider
-			// was hit. The name test only decides the log line.
+			// While isAttackPos is set, a hit on the Player within shotRange takes 5 health.
 			if(GameManager.Instance.isAttackPos){
 				
 				if(hit.collider.name == "Player")
 				{
 				   Debug.Log("Player Hitted !");
 				   
-				}
-				GameManager.Instance.PlayerHealth = GameManager.Instance.PlayerHealth - 5;
+					GameManager.Instance.PlayerHealth = GameManager.Instance.PlayerHealth - 5;
 				
 					   StartCoroutine(showBlood());
-				
+				}
 			}	
 	        
 	   }
@@ -352,6 +352,9 @@ public class TerrorBehaviour2 : MonoBehaviour
 	
 	public void DeadAction()
 	{     
+		// Stopped here, before DeathAction starts, so the hide, attack and shot coroutines can no
+		// longer change animation or speed while DeathAction itself runs on.
+		StopAllCoroutines();
 	 	StartCoroutine(DeathAction());
 	}
 	
@@ -373,9 +376,6 @@ public class TerrorBehaviour2 : MonoBehaviour
 				animName = s.name;
 			}
 		}
-		// Stopped here so the hide, attack and shot coroutines can no longer change animation or
-		// speed.
-		StopAllCoroutines();
 		if(animName == "SitdownLookAround" || animName == "Fishing" || animName == "IdleFishing" || animName == "IdleSitdownOnce" || animName == "Standup" || animName == "StandupSlowly" )
 		{
 			animation.CrossFade("SlowmotionDieSitting");

@@ -60,6 +60,11 @@ public class LevelTests
 		Assert.Equal("ShootForward", Play.Clip("Enemy2"));
 		Assert.Contains("Player Hitted !", log);
 		Assert.DoesNotContain("Bullets limit reached", log);
+		new GameObject("Wall").AddComponent<Collider>().radius = 3;
+		Play.Find("Wall").transform.position = new Vector3(0, 0, 5);
+		int health = GameManager.Instance.PlayerHealth;
+		Assert.DoesNotContain("Player Hitted !", Play.Do("wait 10"));
+		Assert.Equal(health, GameManager.Instance.PlayerHealth);
 	}
 
 	[Fact]
@@ -105,6 +110,9 @@ public class LevelTests
 				Play.Do("send " + enemy + " DeadAction", "wait 0.6");
 				Assert.Equal(cases[i, 1], Play.Clip(enemy));
 				Assert.False(Play.Get<CharacterController>(enemy).enabled);
+				Play.Do("wait 1");
+				Assert.False(Play.Get<Animation>(enemy).enabled);
+				Assert.False(enemy == "Enemy1" ? Play.Get<TerrorBehaviour1>(enemy).enabled : Play.Get<TerrorBehaviour2>(enemy).enabled);
 			}
 	}
 
