@@ -60,8 +60,9 @@ public class LevelTests
 		Assert.Equal("ShootForward", Play.Clip("Enemy2"));
 		Assert.Contains("Player Hitted !", log);
 		Assert.DoesNotContain("Bullets limit reached", log);
-		new GameObject("Wall").AddComponent<Collider>().radius = 3;
-		Play.Find("Wall").transform.position = new Vector3(0, 0, 5);
+		GameObject wall = new GameObject("Wall");
+		wall.AddComponent<Collider>().radius = 3;
+		wall.transform.position = new Vector3(0, 0, 5);
 		int health = GameManager.Instance.PlayerHealth;
 		Assert.DoesNotContain("Player Hitted !", Play.Do("wait 10"));
 		Assert.Equal(health, GameManager.Instance.PlayerHealth);
