@@ -13,8 +13,8 @@ public class LockInApps : MonoBehaviour
 			PlayerPrefsX.SetBool(AppConstants.REMOVE_ADS, false);
 			PlayerPrefs.SetInt(AppConstants.RATING_DIALOG,0);
 			PlayerPrefs.SetInt(AppConstants.TRACK_COUNTER_STRING,1);
-			PlayerPrefs.SetString("THIRD_TYR",  "False");  
-		 	PlayerPrefs.SetString("FOTH_TYRE", "False"); 
+			PlayerPrefs.SetString(AppConstants.THIRD_TYRE,  "False");  
+		 	PlayerPrefs.SetString(AppConstants.FOTH_TYRE, "False"); 
 		   PlayerPrefs.SetFloat(AppConstants.Fuelvalue, 250);
 		   
 		   
