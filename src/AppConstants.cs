@@ -7,8 +7,7 @@ public class AppConstants : MonoBehaviour
 	public const string IS_FIRST_TIME = "isFirstTime";
 	public const string RATING_DIALOG = "rating_dialog";
 	/// <summary>
-	/// The ad-removal flag key matches the product id in productList and the literal used in
-	/// SelectionScript, so all of them must change together.
+	/// The ad-removal flag key matches the product id in productList, so both must change together.
 	/// </summary>
 	public const string REMOVE_ADS = "cts_unlock_remove_ads";
 	public const string TRACK_COUNTER_STRING = "trackcounter";

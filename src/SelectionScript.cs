@@ -30,7 +30,7 @@ public class SelectionScript : MonoBehaviour
 				selectionButtons[a].enabled = false;
 			}
 		}
-		if(!PlayerPrefsX.GetBool("cts_unlock_remove_ads")){
+		if(!PlayerPrefsX.GetBool(AppConstants.REMOVE_ADS)){
 			ConsoliAds.Instance.ShowAd(1);
 		}
 	}
